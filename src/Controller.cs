@@ -309,6 +309,7 @@ public class Controller : MonoBehaviour {
 			// Iscore.
 			if (bunny.hasBomb) {
 				Debug.Log ("Boom!");
+				sounds.doBoom ();
 				bunny.anim.SetBool("GoBoom", true);
 				bunnyManager.Bscore+=10;
 			} else {
@@ -333,6 +334,7 @@ public class Controller : MonoBehaviour {
 			if (!carrying) {
 				if (bunny.hasBomb) {
 					Debug.Log ("Boom!");
+					sounds.doBoom ();
 					bunny.anim.SetBool("GoBoom", true);
 					bunnyManager.Bscore+=10;
 				} else {
