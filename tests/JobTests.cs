@@ -162,8 +162,10 @@ public class JobTests {
 		Assert.Equal (1, manager.Pscore);
 	}
 
-	[Fact]
-	public void BuddTrapsABunnyThatBlowsUpUnderIvan () {
+	[Theory]
+	[InlineData ("Alpha1", "Keypad0")]
+	[InlineData ("Alpha2", "Space")]
+	public void BuddTrapsABunnyThatBlowsUpUnderIvanOrPedro (string player, string action) {
 		Begin ("Stage1");
 		Play ("Alpha3");
 		Play (reach);
@@ -173,7 +175,7 @@ public class JobTests {
 		Assert.Equal (0, Velocity ("bunny(Clone)").x);
 		Play ("send:Croc:onTrapRelease", "move:bunny(Clone):5,0.5", "move:bunny(Clone):0,0.5", "Tab");
 		Assert.Equal (1, manager.Bscore);
-		Play ("Alpha1", "1", "Keypad0");
+		Play (player, "1", action);
 		Assert.Equal (11, manager.Bscore);
 		Assert.Contains ("Croc plays boom", output.ToString ());
 		Play ("send:bunny(Clone):onBoom");
