@@ -50,7 +50,8 @@ public static class Typed {
 		}
 		Host.Step ();
 		foreach (string[] token in tokens.Select (t => t.Replace ('_', ' ').Split (':')).Where (t => t[0] == "show"))
-			Show (GameObject.Find (token[1]));
+			foreach (GameObject g in GameObject.scene.Where (g => g.name == token[1]))
+				Show (g);
 	}
 
 	static void Show (GameObject g) {

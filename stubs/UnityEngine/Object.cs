@@ -14,10 +14,6 @@ namespace UnityEngine {
 			return o is not null && o.alive;
 		}
 
-		public override string ToString () {
-			return name;
-		}
-
 		// The object leaves the scene at the end of the frame.
 		public static void Destroy (Object obj) {
 			((GameObject) obj).dying = true;
@@ -110,10 +106,6 @@ namespace UnityEngine {
 
 		public T GetComponent<T> () where T : Component {
 			return gameObject.GetComponent<T> ();
-		}
-
-		public T GetComponentInChildren<T> () where T : Component {
-			return gameObject.GetComponentInChildren<T> ();
 		}
 
 		public override string ToString () {
