@@ -134,7 +134,9 @@ namespace UnityEngine {
 		}
 
 		internal void RunRepeats () {
-			foreach (Repeat r in repeats ?? new List<Repeat> ())
+			if (repeats == null)
+				return;
+			foreach (Repeat r in repeats)
 				if (Time.time >= r.next - 0.001f) {
 					r.next += r.rate;
 					Call (r.method, null);
