@@ -33,7 +33,7 @@ public class BunnyController : MonoBehaviour {
 			// While free, horizontal velocity is cut to 60% each frame, so each Move burst fades
 			// out at a rate that depends on frame rate.
 			rigidbody2D.velocity = new Vector2(rigidbody2D.velocity.x * 0.6f, rigidbody2D.velocity.y);
-			anim.SetFloat("Speed",Mathf.Abs(rigidbody2D.velocity.x * 0.6f));
+			anim.SetFloat("Speed",Mathf.Abs(rigidbody2D.velocity.x));
 		}
 	}
 
@@ -55,7 +55,7 @@ public class BunnyController : MonoBehaviour {
 			rigidbody2D.velocity = new Vector2 (dir * velocity, rigidbody2D.velocity.y);
 	
 			// The next burst speed drifts by up to 15 either way from the current one.
-			velocity = Random.Range (velocity - 15, velocity + 15);
+			velocity = Mathf.Abs (Random.Range (velocity - 15, velocity + 15));
 		}
 
 	}

@@ -109,6 +109,7 @@ public class Controller : MonoBehaviour {
 			) {
 			flag = true;
 			((Pedro)pedro).carrying = false;
+			anim.SetBool ("carrying", false);
 		}
 		
 		if (!grounded) {
@@ -168,6 +169,8 @@ public class Controller : MonoBehaviour {
 			|| (personality == budd && bunnyManager.curr_player != 3)
 				) {
 			flag = true;
+			((Pedro)pedro).carrying = false;
+			anim.SetBool ("carrying", false);
 		}
 		if (bunnyManager.curr_player == 1) {
 			// Player 1 uses keypad 8 and 0, player 2 uses O and Space, and player 3 uses W and

@@ -162,6 +162,16 @@ public class JobTests {
 		Assert.Equal (1, manager.Pscore);
 	}
 
+	[Fact]
+	public void PedroDropsHisBunnyOnASwitchWhileTheCrocIsHeld () {
+		Begin ("Stage1");
+		Play (reach);
+		Play ("Keypad0", "250", "move:bunny(Clone):0,0.5", "Alpha2", "1", "Space");
+		Assert.Equal (1, manager.Pscore);
+		Play ("Alpha1", "Alpha2", "1", "send:Croc:onEatRelease", "move:Croc:-10,0.5");
+		Assert.Equal (1, manager.Pscore);
+	}
+
 	[Theory]
 	[InlineData ("Alpha1", "Keypad0")]
 	[InlineData ("Alpha2", "Space")]
