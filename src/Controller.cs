@@ -99,15 +99,15 @@ public class Controller : MonoBehaviour {
 		anim.SetBool ("Grounded", grounded);
 		
 		float move;
-		bool flag = false;
-		// flag marks that curr_player changed since the personality was last set. Switching away
+		bool switched = false;
+		// switched marks that curr_player changed since the personality was last set. Switching away
 		// drops a carried bunny without the safe-zone bonus.
 		if (
 			(personality == ivan && bunnyManager.curr_player != 1)
 			|| (personality == pedro && bunnyManager.curr_player != 2)
 			|| (personality == budd && bunnyManager.curr_player != 3)
 			) {
-			flag = true;
+			switched = true;
 			((Pedro)pedro).carrying = false;
 			anim.SetBool ("carrying", false);
 		}
@@ -118,7 +118,7 @@ public class Controller : MonoBehaviour {
 		if (bunnyManager.curr_player == 1) {
 			move = Input.GetAxis ("PlayerOneCroc");
 			rigidbody2D.velocity = new Vector2 (move * max_speed, rigidbody2D.velocity.y);
-			if (flag) {
+			if (switched) {
 				// Music indices 1, 2 and 0 follow the PlatformMusic clip order of Ivan, Pedro and
 				// Budd.
 				music.switchTo (1);
@@ -132,7 +132,7 @@ public class Controller : MonoBehaviour {
 			
 			personality = pedro;
 			
-			if (flag){
+			if (switched){
 				music.switchTo(2);
 				badge.GetComponent<Image>().overrideSprite = pedrosprite;
 			}
@@ -141,7 +141,7 @@ public class Controller : MonoBehaviour {
 			rigidbody2D.velocity = new Vector2 (move * max_speed, rigidbody2D.velocity.y);
 			personality = budd;
 			
-			if (flag){
+			if (switched){
 				music.switchTo(0);
 				badge.GetComponent<Image>().overrideSprite = buddsprite;
 			}
@@ -162,13 +162,13 @@ public class Controller : MonoBehaviour {
 	/// physics step can miss.
 	/// </summary>
 	void Update() {
-		bool flag = false;
+		bool switched = false;
 		if (
 			(personality == ivan && bunnyManager.curr_player != 1)
 			|| (personality == pedro && bunnyManager.curr_player != 2)
 			|| (personality == budd && bunnyManager.curr_player != 3)
 				) {
-			flag = true;
+			switched = true;
 			((Pedro)pedro).carrying = false;
 			anim.SetBool ("carrying", false);
 		}
@@ -185,7 +185,7 @@ public class Controller : MonoBehaviour {
 				personality.handleBunny(currentBunny);
 			}
 			personality = ivan;
-			if (flag){
+			if (switched){
 				music.switchTo(1);
 				badge.GetComponent<Image>().overrideSprite = ivansprite;
 			}
@@ -198,7 +198,7 @@ public class Controller : MonoBehaviour {
 			if (Input.GetKeyDown (KeyCode.Space) && currentBunny) {
 				personality.handleBunny(currentBunny);
 			}
-			if (flag){
+			if (switched){
 				music.switchTo(2);
 				badge.GetComponent<Image>().overrideSprite = pedrosprite;			}
 			personality = pedro;
@@ -212,7 +212,7 @@ public class Controller : MonoBehaviour {
 				personality.handleBunny(currentBunny);
 			}
 			personality = budd;
-			if (flag){
+			if (switched){
 				music.switchTo(0);
 				badge.GetComponent<Image>().overrideSprite = buddsprite;
 			}
