@@ -4,9 +4,6 @@ public class minigames_script : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		GameObject Minigame;
-		Minigame = GameObject.Find ("minigame");
-		GameObject Croc = GameObject.Find ("Croc");
 		// NameToLayer gives -1 for an unknown name, so these layers must exist.
 		int CrocLayer = LayerMask.NameToLayer ("Player");
 		int MinigameLayer = LayerMask.NameToLayer ("minigame");
